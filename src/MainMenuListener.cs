@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Assets.Plugins.SmartLevelsMap.Examples;
 using Assets.Plugins.SmartLevelsMap.Scripts;
-using FX;
 
 /// <summary>
 /// Main menu. It shows the chosen fighter, reports ad states and opens the game modes, profile,
