@@ -16,6 +16,7 @@ public static class Host {
 	/// <summary>Registers the config, prefabs and scene, loads the scene and runs its first frame.</summary>
 	public static void Build () {
 		foreach (var g in GameObject.all.ToList ()) UnityEngine.Object.Destroy (g);
+		UFE.config = new UFEConfig ();
 		UFE.config.characters = Enumerable.Range (0, 24).Select (i => new CharacterInfoEditor.CharacterInfo {
 			characterName = i == 0 ? "Player" : i < 12 ? Rivals [i - 1] : "Fighter " + (i - 11),
 			lifePoints = 1000 + 100 * (i % 12), maxGaugePoints = 1000 }).ToArray ();

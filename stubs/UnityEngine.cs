@@ -198,7 +198,7 @@ namespace UnityEngine {
 			foreach (var message in new [] { "FixedUpdate", "Update" })
 				foreach (var c in live) if (c.started && Live (c)) Send (c, message);
 			foreach (var t in timers.ToList ())
-				if (t.frame < Time.frameCount && t.due <= Time.now && timers.Remove (t) && (t.owner == null || !t.owner.Dead)) Guard (t.run);
+				if (t.frame < Time.frameCount && t.due <= Time.now && timers.Remove (t) && (t.owner is null || !t.owner.Dead)) Guard (t.run);
 			foreach (var c in live) if (c.started && Live (c)) Send (c, "LateUpdate");
 			Input.down.Clear ();
 		}
