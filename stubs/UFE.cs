@@ -27,7 +27,7 @@ public static class UFE {
 	public static GameMode gameMode;
 	/// <summary>Raised when a fight ends, with the winner's and the loser's characters.</summary>
 	public static event Action<CharacterInfoEditor.CharacterInfo, CharacterInfoEditor.CharacterInfo> OnGameEnds;
-	public static GameObject currentScreen;
+	static GameObject currentScreen;
 	static GameObject hud, touchControls;
 	static bool fighting;
 
@@ -87,13 +87,11 @@ public static class UFE {
 }
 
 public class UFEScreen : MonoBehaviour {
-	public GameObject highlightedOption;
 	void FixedUpdate () { DoFixedUpdate (); }
 	public virtual void DoFixedUpdate () { }
 	public virtual void OnShow () { }
 	public GameObject FindFirstSelectable () { return transform.childCount > 0 ? transform.GetChild (0).gameObject : null; }
 	public void HighlightOption (GameObject option, BaseEventData pointerEvent) {
-		highlightedOption = option;
 		Debug.Log ("UFE: highlighted " + option?.name);
 	}
 	/// <summary>Escape is the cancel key: it plays the cancel sound and runs the cancel action.</summary>

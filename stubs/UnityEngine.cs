@@ -32,10 +32,8 @@ namespace UnityEngine {
 			return deadA || deadB ? deadA && deadB : ReferenceEquals (a, b);
 		}
 		public static bool operator != (Object a, Object b) { return !(a == b); }
-		public static implicit operator bool (Object o) { return o != null; }
 		public override bool Equals (object o) { return o is Object x && this == x; }
 		public override int GetHashCode () { return base.GetHashCode (); }
-		public override string ToString () { return name; }
 	}
 
 	public class GameObject : Object {
@@ -395,9 +393,8 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool isPlaying { get; private set; }
-		public void Play () { isPlaying = true; Debug.Log ("AudioSource plays " + clip?.name); }
-		public void Stop () { isPlaying = false; Debug.Log ("AudioSource stops " + clip?.name); }
+		public void Play () { Debug.Log ("AudioSource plays " + clip?.name); }
+		public void Stop () { Debug.Log ("AudioSource stops " + clip?.name); }
 	}
 
 	public class Camera : Behaviour {
