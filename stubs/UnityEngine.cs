@@ -327,7 +327,7 @@ namespace UnityEngine {
 		public static void Log (object message) { Console.WriteLine (message); }
 	}
 
-	public enum KeyCode { None, Escape, Return, Space }
+	public enum KeyCode { None, Escape }
 
 	public static class Input {
 		internal static HashSet<KeyCode> down = new HashSet<KeyCode> ();

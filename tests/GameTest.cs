@@ -31,8 +31,13 @@ public abstract class GameTest {
 		Do ("click VersusMenuListener.nextMatchButtonClicked", "wait 24");
 	}
 
-	protected static void ToMapFight (int level) {
+	// Quick start, then that level on the map.
+	protected static void ToVersusMenu (int level) {
 		Do ("click MainMenuListener.quickStartButtonClicked", "click LevelsMap.SelectLevel " + level);
+	}
+
+	protected static void ToMapFight (int level) {
+		ToVersusMenu (level);
 		ToFight ();
 	}
 }

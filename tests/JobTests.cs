@@ -131,7 +131,7 @@ public class JobTests : GameTest {
 	[Fact]
 	public void Job07_VersusMenu () {
 		GameConstants.updateCoins (160);
-		Do ("click MainMenuListener.quickStartButtonClicked", "click LevelsMap.SelectLevel 3");
+		ToVersusMenu (3);
 		Assert.Contains ("player1Name \"Player\"\n  player2Name \"Chan\"", Screen);
 		Assert.Contains ("ownhealth [0.20]\n  enemyHealth [0.27]\n  ownGauge [0.50]", Screen);
 		Do ("click VersusMenuListener.addHealth", "click VersusMenuListener.addPower");
@@ -154,7 +154,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void Job08_WarmUp () {
-		Do ("click MainMenuListener.quickStartButtonClicked", "click LevelsMap.SelectLevel 3");
+		ToVersusMenu (3);
 		Do ("click VersusMenuListener.nextMatchButtonClicked", "wait 0.5");
 		Assert.Matches ("\nStage[1-4]\n", Screen);
 		var camera = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<CutSceneCamera> ();
@@ -174,7 +174,7 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void Job09_VersusScreenBeforeTheFight () {
-		Do ("click MainMenuListener.quickStartButtonClicked", "click LevelsMap.SelectLevel 3");
+		ToVersusMenu (3);
 		Do ("click VersusMenuListener.nextMatchButtonClicked", "wait 20.6");
 		Assert.Contains ("VersusModeScreen (DefaultVersusModeScreen)", Screen);
 		Assert.Contains ("UFE: highlighted FightButton", Log);
@@ -206,7 +206,8 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void Job11_CoinsDialog () {
-		Do ("click MainMenuListener.quickStartButtonClicked", "click LevelsMap.SelectLevel 3", "click VersusMenuListener.addHealth");
+		ToVersusMenu (3);
+		Do ("click VersusMenuListener.addHealth");
 		Assert.Contains ("requiredCoinsLabel \"50\"", Screen);
 		Do ("click CoinsAlertDialog.WatchVideoAdsClicked");
 		Assert.Contains ("Ad state: OnRewarded", Log);
@@ -271,7 +272,7 @@ public class JobTests : GameTest {
 	[Fact]
 	public void Job15_MenuFighterHiddenOnFightAndVersusMenus () {
 		Assert.Contains ("MenuPlayer (MenuPlayerController)\n  player\n", Screen);
-		Do ("click MainMenuListener.quickStartButtonClicked", "click LevelsMap.SelectLevel 3");
+		ToVersusMenu (3);
 		Assert.Contains ("MenuPlayer (MenuPlayerController)\nUFEBridge", Screen);
 		Do ("click VersusMenuListener.backButtonClicked");
 		Assert.Contains ("MenuPlayer (MenuPlayerController)\n  player\n", Screen);

@@ -24,7 +24,7 @@ public class RuleTests : GameTest {
 		GameConstants.updateCoins (1000);
 		GameConstants.setHealth (12, 4900);
 		GameConstants.setStamina (12, 1980);
-		Do ("click MainMenuListener.quickStartButtonClicked", "click LevelsMap.SelectLevel 3");
+		ToVersusMenu (3);
 		Do ("click VersusMenuListener.addHealth", "click VersusMenuListener.addHealth", "click VersusMenuListener.addPower", "click VersusMenuListener.addPower");
 		Assert.Equal (5000, GameConstants.getHealth (12));
 		Assert.Equal (2000, GameConstants.getStamina (12));
@@ -58,7 +58,7 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void MapEnemyFollowsTheLevelsLastDigit () {
-		Do ("click MainMenuListener.quickStartButtonClicked", "click LevelsMap.SelectLevel 23");
+		ToVersusMenu (23);
 		Assert.Contains ("player2Name \"Chan\"", Screen);
 		Assert.Contains ("enemyHealth [0.75]", Screen);
 		Do ("click VersusMenuListener.backButtonClicked", "click LevelsMap.SelectLevel 20");
@@ -74,7 +74,8 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void HomeIsIgnoredOnTheVersusMenu () {
-		Do ("click MainMenuListener.quickStartButtonClicked", "click LevelsMap.SelectLevel 3", "click HeaderMenuListener.homeButtonClicked");
+		ToVersusMenu (3);
+		Do ("click HeaderMenuListener.homeButtonClicked");
 		Assert.Contains ("VersusMenu (VersusMenuListener)", Screen);
 		Assert.DoesNotContain ("MainMenu (", Screen);
 	}
