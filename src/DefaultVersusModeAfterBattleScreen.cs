@@ -113,7 +113,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen {
 				repeatBattleButton.SetActive (false);
 				// A loss resets the knockout match counter to 0.
 				UFEGameConstants.setKnockoutMatchNumber (0);
-			} else if (UFEBridgeScript.instance.enemyIndex != 9) {
+			} else if (UFEBridgeScript.instance.enemyIndex != 5) {
 				instruction.text = "Great !!! you kick out " + UFEBridgeScript.instance.looserName;
 				// Each knockout win pays 20 coins, the same amount shown in coinLabel below.
 				GameConstants.updateCoins (GameConstants.getCoins () + 20);

@@ -67,7 +67,7 @@ public class MainMenuListener :MonoBehaviour {
 		anim.runtimeAnimatorController = Resources.Load ("Players/Karatte") as RuntimeAnimatorController;
 		Player.transform.localRotation = Quaternion.Euler (0f, 180f, 0f);
 		anim.Play ("Idle");
-		if (AdConstants.shouldBannerShowInMatch == 1) {
+		if (AdConstants.shouldBannerShowInMatch == 1 && UI != null) {
 			GameObject.FindGameObjectWithTag ("UI").GetComponent<AdController>().ShowBannerAd();
 		}
 		BackgroundMusicController.instance.gameObject.GetComponent<AudioSource> ().clip = BackgroundMusicController.instance.BMSound;

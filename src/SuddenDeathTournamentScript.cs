@@ -87,8 +87,8 @@ public class SuddenDeathTournamentScript : MonoBehaviour {
 	{
 		Debug.Log("////nextButtonClicked");
 
-		// A count below 8 opens the versus menu. Eight or more asks whether to restart.
-		if(UFEGameConstants.getKnockoutMatchNumber () < 8){
+		// A count below 5, the ladder's rivals, opens the versus menu. Five or more asks whether to restart.
+		if(UFEGameConstants.getKnockoutMatchNumber () < 5){
 			Debug.Log ("////nextButtonClicked1");
 			Instantiate(Resources.Load("SubMenus/VersusMenu"));
 			Destroy(transform.root.gameObject);

@@ -242,7 +242,7 @@ public class UserProfileData : MonoBehaviour {
 		GameConstants.unlockItem("Player"+(buttonNumber+11));
 		
 		for(int i =0;i < locks.Length ; i++){			
-			if(GameConstants.isItemUnlocked("Player"+(i+12))){
+			if(GameConstants.isItemUnlocked("Player"+(i+12)) && locks[i] != null){
 				Destroy(locks[i].gameObject);				
 			}
 		}

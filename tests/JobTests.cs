@@ -20,6 +20,10 @@ public class JobTests : GameTest {
 		Do ("click HeaderMenuListener.homeButtonClicked");
 		Assert.Contains ("Ad state: OnMainMenu", Log);
 		Assert.Equal (1, Count ("OnBecomeActive"));
+		int plays = Count ("AudioSource plays BMSound");
+		Object.Destroy (GameObject.FindGameObjectWithTag ("UI"));
+		Do ("click UFEBridgeScript.mainMenuCalled");
+		Assert.Equal (plays + 1, Count ("AudioSource plays BMSound"));
 	}
 
 	[Fact]
@@ -114,8 +118,9 @@ public class JobTests : GameTest {
 		Do ("lose");
 		Assert.Equal (0, UFEGameConstants.getKnockoutMatchNumber ());
 		Assert.Contains ("descriptionLabel \"KNOCKED OUT !!!\"", Screen);
-		UFEGameConstants.setKnockoutMatchNumber (7);
-		Do ("click UFEBridgeScript.GoToKnockoutModeScreen", "click SuddenDeathTournamentScript.nextButtonClicked", "click VersusMenuListener.changeEnemyIndexUp");
+		UFEGameConstants.setKnockoutMatchNumber (4);
+		Do ("click UFEBridgeScript.GoToKnockoutModeScreen", "click SuddenDeathTournamentScript.nextButtonClicked");
+		Assert.Contains ("player2Name \"Emil\"", Screen);
 		ToFight ();
 		Do ("win");
 		Assert.Contains ("instruction \"Congratulations, you kicked out all your enemies !!!\"", Screen);
@@ -170,6 +175,10 @@ public class JobTests : GameTest {
 		Assert.Contains ("VersusModeScreen", Screen);
 		Do ("wait 3");
 		Assert.Contains ("\nHUD\n", Screen);
+		Do ("lose", "wait 3", "click UFEBridgeScript.GoToMapModeScreen", "click LevelsMap.SelectLevel 3");
+		Object.Destroy (GameObject.FindGameObjectWithTag ("UI"));
+		ToFight ();
+		Assert.Equal (2, Count ("UFE: FIGHT!"));
 	}
 
 	[Fact]
