@@ -117,7 +117,6 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen {
 				instruction.text = "Great !!! you kick out " + UFEBridgeScript.instance.looserName;
 				// Each knockout win pays 20 coins, the same amount shown in coinLabel below.
 				GameConstants.updateCoins (GameConstants.getCoins () + 20);
-				UFEBridgeScript.instance.enemyIndex = UFEBridgeScript.instance.enemyIndex;
 				// The next opponent is enemyIndex + 1. Index 11 restarts the count from our own
 				// number, and landing on our own number gives 11 instead. Example: current player
 				// 14 gives ours = 3. Enemy 2 becomes 3, which is ours, so 11. Enemy 11 becomes 3 +
@@ -163,7 +162,6 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen {
 				GameConstants.updateCoins (GameConstants.getCoins () + coins);
 				coinLabel.text = "" + coins;
 				Instantiate (Resources.Load("SubMenus/UnlockCharacterReward"));
-				UFEBridgeScript.instance.enemyIndex = UFEBridgeScript.instance.enemyIndex;
 				OurPLayerNumber = (GameConstants.getCurrentPlayer()-11);
 				PLayerNumber = UFEBridgeScript.instance.enemyIndex;
 				Debug.Log ("number issss before logics   " + PLayerNumber);

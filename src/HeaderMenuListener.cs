@@ -22,7 +22,7 @@ public class HeaderMenuListener : MonoBehaviour {
 		ControllerScript.team1 = GameConstants.mySelectedTeam;
 		updateCoins();
 		coinsLabel.text = "" + GameConstants.getCoins();
-		playerName.text = GameConstants.getPlayerName().ToString();
+		playerName.text = GameConstants.getPlayerName();
 		UFE.config.characters [GameConstants.getCurrentPlayer ()].characterName = playerName.text;
 		PlayerPrefs.SetString ("tempPlayerName", playerName.text);
 		ChangeAvatar ();
@@ -48,7 +48,7 @@ public class HeaderMenuListener : MonoBehaviour {
 		iTween.ScaleFrom(coinsLabel.gameObject,iTween.Hash("x", 0, "y", 0, "z", 0, "Time", 0.6f, "ignoretimescale", true, "EaseType", "easeOutBounce"));
 		iTween.ScaleTo(coinsLabel.gameObject,iTween.Hash("x", 1, "y", 1, "z", 1, "Time", 0.2f, "ignoretimescale", true, "EaseType", "easeOutBounce", "delay", 0.05f));
 		coinsLabel.text = "" + GameConstants.getCoins();
-		playerName.text = GameConstants.getPlayerName().ToString();
+		playerName.text = GameConstants.getPlayerName();
 		
 		// Keeps the UFE character name in step with the stored player name, using the same player
 		// id as index.

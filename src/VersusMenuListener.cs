@@ -28,7 +28,7 @@ public class VersusMenuListener : MonoBehaviour
         UFEBridgeScript.state = UFEBridgeScript.MenuState.VERSUS_MENU;
 
         if (UFE.gameMode == GameMode.KnockoutMode) {
-            UFEBridgeScript.instance.enemyIndex = UFEBridgeScript.instance.enemyIndex;
+            // The knockout ladder has already set enemyIndex.
         } else if (UFE.gameMode == GameMode.MapMode) {
             // In map mode the enemy follows the last digit of the level number, for example level
             // 23 gives enemy 3.
@@ -70,7 +70,6 @@ public class VersusMenuListener : MonoBehaviour
 
 
         myInfo =  UFE.config.player1Character;
-        UFE.config.player1Character = myInfo;
 
         // Bars are scaled against 5000 health and 2000 gauge points, the same caps that addHealth
         // and addPower check.
@@ -121,7 +120,7 @@ public class VersusMenuListener : MonoBehaviour
     {
         // The warm-up scene finds the fighters by tag, so they are left in the scene here, not
         // destroyed.
-        GameObject _versusMenu = Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu")) as GameObject;        
+        Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
         Destroy (transform.root.gameObject);
     }
 		
