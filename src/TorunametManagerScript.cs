@@ -64,15 +64,13 @@ public class TorunametManagerScript : MonoBehaviour {
 
     /// <summary>
     /// Retries by recursion until it draws a team that is not the player's own and has not been
-    /// picked yet; once no such team is left among indices 0 to 8, the recursion never ends.
+    /// picked yet; once no such team is left, the recursion never ends.
     /// </summary>
     public void selectRandomTeamsForTournament(){
 
         string[] teamsArray = ControllerScript.getArrayOfTeams ();
 
-        // The upper bound is exclusive, so only indices 0 to 8 are drawn whatever the length of
-        // the teams array.
-        int randomTeam = Random.Range (0, 9);
+        int randomTeam = Random.Range (0, teamsArray.Length);
         string name = teamsArray [randomTeam];
         if (!arrayOfTeams.Contains (name) && !name.Equals(ControllerScript.team1)) {
             arrayOfTeams.Add(name);
